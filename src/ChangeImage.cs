@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using DG.Tweening;
 
 public class ChangeImage : MonoBehaviour
 {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using DG.Tweening;
 
 public class EasySetting : MonoBehaviour {
     public bool isHide;

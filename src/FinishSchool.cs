@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using DarkTonic.MasterAudio;
-using DG.DemiLib;
 using DG.Tweening;
-using DG.Tweening.Core.Easing;
 using UnityEngine;
 
 /// <summary>
@@ -67,9 +65,8 @@ public class FinishSchool : MonoBehaviour
 
 	public Vector3 RandomRotationAngle(Vector3 rota)
 	{
-		// Yaw varies by up to 10 degrees either way, e.g. y 90 gives 80 to 100. This uses a fixed
-		// 10, not randomRotationValue.
-		return new Vector3(rota.x, Random.Range(rota.y - 10, rota.y + 10), rota.z);
+		// Yaw varies by up to randomRotationValue degrees either way, e.g. y 90 with 10 gives 80 to 100.
+		return new Vector3(rota.x, Random.Range(rota.y - randomRotationValue, rota.y + randomRotationValue), rota.z);
 	}
 
 

@@ -43,10 +43,10 @@ public class RandomSkin : MonoBehaviour
 				{
 					ReplaceMaterialArray(ref mlist, this.nowUsedMaterial, randomMaterial);
 				}
-				nowUsedMaterial = randomMaterial;
 				targetRendererList[i].sharedMaterials = mlist;
 			}
 		}
+		nowUsedMaterial = randomMaterial;
 	}
 
 	[ContextMenu("GetRendererList")]

@@ -32,8 +32,8 @@ public class SchoolModePanel : ZallalinComponent
     //金币购买
     public void UnlockedByCoin() 
     {
-        // The check is strictly greater, so a balance equal to the price is refused.
-        if(Main.Sington().GetUserData().money > unlockSchoolCoin)
+        // A balance equal to the price buys.
+        if(Main.Sington().GetUserData().money >= unlockSchoolCoin)
         {
             Main.Sington().GetUserData().money -= unlockSchoolCoin;
             MasterAudio.PlaySound("Buy");

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using GameFramework;
 
 [RequireComponent(typeof(Text))]
 public partial class TextChangeAnimation : MonoBehaviour {
@@ -171,9 +170,9 @@ public partial class TextChangeAnimation : MonoBehaviour {
 
         }else if (downChange)
         {
-            currentNum -= (int)addNum;
+            currentNum -= (int)GetAddNum();
 
-            text.text = string.Empty + currentNum;
+            text.text = prefix + currentNum;
 
             if (currentNum <= targetNum)
             {

@@ -75,9 +75,8 @@ public class UnlockStarShow : MonoBehaviour {
 
     public void ShowHint()
     {
-        // The comparison is strictly greater, so exactly NeedUnlockStar stars still shows the
-        // requirement text.
-        if (GameConfiguration.GetNowUnLockStar() > GameConfiguration.NeedUnlockStar)
+        // Exactly NeedUnlockStar stars shows the unlocked text.
+        if (GameConfiguration.GetNowUnLockStar() >= GameConfiguration.NeedUnlockStar)
         {
             FreeModHit.ShowHit(hasUnlockAndEnterInfo);
         }

@@ -1,4 +1,3 @@
-using LPAdLib;
 using UnityEngine;
 using UnityEngine.UI;
 using System;

@@ -44,9 +44,14 @@ namespace GameDataEditor
 					using (var memoryStream = new MemoryStream(cipherTextBytes))
 					using (var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
 					{
-						// A single Read call; the count returned, not the buffer length, bounds
-						// the decoded text so padding bytes are left out.
-						int decryptedByteCount = cryptoStream.Read(bytes, 0, bytes.Length);
+						// Reads until the stream is done; the count read, not the buffer length,
+						// bounds the decoded text so padding bytes are left out.
+						int decryptedByteCount = 0;
+						int readCount;
+						while ((readCount = cryptoStream.Read(bytes, decryptedByteCount, bytes.Length - decryptedByteCount)) > 0)
+						{
+							decryptedByteCount += readCount;
+						}
 						plainText = Encoding.UTF8.GetString(bytes, 0, decryptedByteCount); 
 					}
 				}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The level window.
+/// </summary>
+public class LevelSelect : GameWindowInterface
+{
+}
