@@ -25,7 +25,6 @@ public class CameraTween : MonoBehaviour
         startPosition = transform.position;
         playTime = 0;
         isPlaying = true;
-        enabled = true;
     }
 
     void Update()
