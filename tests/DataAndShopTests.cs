@@ -160,7 +160,7 @@ public class DataAndShopTests : SceneTest
         {
             aes.Mode = CipherMode.CBC;
             aes.Padding = PaddingMode.PKCS7;
-            aes.Key = new Rfc2898DeriveBytes(c.Pass, c.Salt).GetBytes(32);
+            aes.Key = Rfc2898DeriveBytes.Pbkdf2(c.Pass, c.Salt, 1000, HashAlgorithmName.SHA1, 32);
             aes.IV = c.IV;
             byte[] plain = Encoding.UTF8.GetBytes(text);
             cipher = aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length);
