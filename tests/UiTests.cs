@@ -94,7 +94,7 @@ public class UiTests : SceneTest
     }
 
     static EasySetting.AudioControl Icons() =>
-        new EasySetting.AudioControl { On = new[] { new GameObject() }, Off = new[] { new GameObject() } };
+        new EasySetting.AudioControl { On = new[] { new GameObject("On") }, Off = new[] { new GameObject("Off") } };
 
     [Fact]
     public void SettingsPanelAndSoundFollowStoredMuteState()
@@ -214,8 +214,8 @@ public class UiTests : SceneTest
         menu.settingobj.activeSprite = new Sprite();
         menu.settingobj.normalSprite = new Sprite();
         menu.Mask = Add<Image>("Mask").gameObject;
-        menu.SettingHideOBJ = new[] { new GameObject() };
-        menu.LevelsHideOBJ = new[] { new GameObject() };
+        menu.SettingHideOBJ = new[] { new GameObject("SettingHide") };
+        menu.LevelsHideOBJ = new[] { new GameObject("LevelsHide") };
         Activate(menu);
         UITween bg = Tween("unlockbg");
         W setting = Window<W>(GameWindow.Setting), level = Window<LevelSelect>(GameWindow.LevelSelect);
