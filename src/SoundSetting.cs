@@ -2,8 +2,8 @@ using DarkTonic.MasterAudio;
 using UnityEngine;
 
 /// <summary>
-/// The stored mute state. Each flag is kept in PlayerPrefs and, when set, mutes or unmutes the mixer
-/// or the playlists.
+/// The stored mute state. Each flag is kept in PlayerPrefs and, when read or set, mutes or unmutes the
+/// mixer or the playlists.
 /// </summary>
 public static class SoundSetting
 {
@@ -12,7 +12,7 @@ public static class SoundSetting
 
     public static bool MixerMuted
     {
-        get { return PlayerPrefs.GetInt(mixerMutedKey) == 1; }
+        get { return MasterAudio.MixerMuted = PlayerPrefs.GetInt(mixerMutedKey) == 1; }
         set
         {
             PlayerPrefs.SetInt(mixerMutedKey, value ? 1 : 0);
@@ -22,7 +22,7 @@ public static class SoundSetting
 
     public static bool MusicMuted
     {
-        get { return PlayerPrefs.GetInt(musicMutedKey) == 1; }
+        get { return MasterAudio.PlaylistsMuted = PlayerPrefs.GetInt(musicMutedKey) == 1; }
         set
         {
             PlayerPrefs.SetInt(musicMutedKey, value ? 1 : 0);

@@ -38,10 +38,10 @@ public class DataAndShopTests : SceneTest
         return Activate(p);
     }
 
-    static Dictionary<string, object> UserRecord()
+    static Dictionary<string, object> Record(string key = "UserData")
     {
         Dictionary<string, object> d;
-        GDEDataManager.Get("UserData", out d);
+        GDEDataManager.Get(key, out d);
         return d;
     }
 
@@ -116,23 +116,25 @@ public class DataAndShopTests : SceneTest
     public void RecordsLoadDefaultsAndSettersSaveUnderKeyField()
     {
         var u = new GDEUserDataData();
-        u.LoadFromDict("UserData", UserRecord());
+        u.LoadFromDict("UserData", Record());
         Assert.Equal(1000, u.money);
         Assert.Equal("SchoolBus", u.nowcar);
         u.money = 42;
         Assert.Equal(42, PlayerPrefs.GetInt("UserData_money"));
-        var dict = new Dictionary<string, object> { { "fuck", 7 }, { "a2", "1,0,0,1" } };
         var t = new GDE豆腐干Data();
-        t.LoadFromDict("tofu", dict);
-        Assert.Equal(7, t.fuck);
-        Assert.Equal(new Color(1, 0, 0, 1), t.a2);
+        t.LoadFromDict("豆腐干", Record("豆腐干"));
+        Assert.Equal(new object[] { 1, 2, 0.5f, new Color(1, 0, 0) }, new object[] { t.fuck, t.fuck2, t.a1, t.a2 });
         t.fuck = 9;
         t.a2 = new Color(0, 1, 0, 1);
-        Assert.Equal(9, PlayerPrefs.GetInt("tofu_fuck"));
+        Assert.Equal(9, PlayerPrefs.GetInt("豆腐干_fuck"));
         t = new GDE豆腐干Data();
-        t.LoadFromDict("tofu", dict);
+        t.LoadFromDict("豆腐干", Record("豆腐干"));
         Assert.Equal(9, t.fuck);
         Assert.Equal(new Color(0, 1, 0, 1), t.a2);
+        t.Reset_fuck();
+        Assert.Equal(1, t.fuck);
+        t.ResetAll();
+        Assert.Equal(new Color(1, 0, 0), t.a2);
     }
 
     [Fact]
@@ -141,7 +143,7 @@ public class DataAndShopTests : SceneTest
         PlayerPrefs.SetInt("UserData_money", 5);
         PlayerPrefs.SetString("UserData_nowcar", "Taxi");
         var u = new GDEUserDataData();
-        u.LoadFromDict("UserData", UserRecord());
+        u.LoadFromDict("UserData", Record());
         Assert.Equal(5, u.money);
         Assert.Equal("Taxi", u.nowcar);
         Assert.Equal(10, u.gamePP);
@@ -190,9 +192,12 @@ public class DataAndShopTests : SceneTest
     {
         PlayerPrefs.SetInt(Mode.IsFreeMode, 1);
         var p = Panel(1000);
+        Application.LoadLevel("Menu");
+        Frames(1);
         string log = Output(() =>
         {
             p.UnlockedByCoin();
+            Frames(1);
             Assert.Equal("Loading", Application.loadedLevelName);
             Frames(10);
         });
@@ -202,7 +207,7 @@ public class DataAndShopTests : SceneTest
         Assert.False(p.cover.gameObject.activeSelf);
         Assert.Equal("Garage", Application.loadedLevelName);
         Assert.Contains("Buy", MasterAudio.PlayingSounds);
-        Assert.Contains("[analytics] unlock school mode by coin", log);
+        Assert.Contains("[analytics] unlock school mode by coin | Menu |", log);
     }
 
     [Fact]
@@ -215,7 +220,8 @@ public class DataAndShopTests : SceneTest
         Assert.False(Mode.IsInSchoolBusMode());
         Assert.False(p.cover.gameObject.activeSelf);
         Application.LoadLevel("Menu");
-        Assert.Contains("[analytics] unlock school mode by watch ad", Output(() => { p.UnlockedByWatchAd(); Frames(10); }));
+        Frames(1);
+        Assert.Contains("[analytics] unlock school mode by watch ad | Menu |", Output(() => { p.UnlockedByWatchAd(); Frames(10); }));
         Assert.True(Mode.IsInSchoolBusMode());
         Assert.Equal("Garage", Application.loadedLevelName);
     }

@@ -99,7 +99,8 @@ public class UiTests : SceneTest
     [Fact]
     public void SettingsPanelAndSoundFollowStoredMuteState()
     {
-        SoundSetting.MusicMuted = true;
+        PlayerPrefs.SetInt("MixerMuted", 1);
+        PlayerPrefs.SetInt("MusicMuted", 1);
         var s = Add<EasySetting>("Settings");
         s.buttonShowState = (RectTransform)Add<Image>("Button", s.transform).transform;
         s.sound = Icons();
@@ -107,8 +108,8 @@ public class UiTests : SceneTest
         UITween panel = Tween("Setting");
         Activate(s);
         Frames(1);
-        Assert.True(s.sound.On[0].activeSelf);
-        Assert.True(s.music.Off[0].activeSelf);
+        Assert.True(s.sound.Off[0].activeSelf && s.music.Off[0].activeSelf);
+        Assert.True(MasterAudio.MixerMuted && MasterAudio.PlaylistsMuted);
         s.OpenSetting();
         Frames(20);
         Assert.Equal(One, panel.transform.localScale);
@@ -118,10 +119,8 @@ public class UiTests : SceneTest
         Assert.Equal(new Vector3(-1, 1, 1), s.buttonShowState.localScale);
         s.OnSound();
         s.OnMusic();
-        Assert.True(MasterAudio.MixerMuted);
-        Assert.True(s.sound.Off[0].activeSelf);
-        Assert.False(SoundSetting.MusicMuted);
-        Assert.True(s.music.On[0].activeSelf);
+        Assert.False(MasterAudio.MixerMuted || MasterAudio.PlaylistsMuted);
+        Assert.True(s.sound.On[0].activeSelf && s.music.On[0].activeSelf);
     }
 
     static Text Hints()

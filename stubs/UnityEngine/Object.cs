@@ -427,7 +427,8 @@ namespace UnityEngine
     {
         /// <summary>
         /// Runs one frame: advances Time, runs Start where it has not run, then FixedUpdate and Update
-        /// on enabled scripts of active objects, then the destroys asked for during the frame.
+        /// on enabled scripts of active objects, then the destroys and the level load asked for during
+        /// the frame.
         /// </summary>
         public static void RunFrame(float deltaTime)
         {
@@ -452,6 +453,7 @@ namespace UnityEngine
                 }
             }
             Object.DestroyPending();
+            Application.LoadPendingLevel();
         }
 
         /// <summary>

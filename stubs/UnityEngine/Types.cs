@@ -259,13 +259,21 @@ namespace UnityEngine
 
         public static string loadedLevelName { get; private set; } = string.Empty;
 
+        static string levelToLoad;
+
         /// <summary>
-        /// Scenes are built by the host, so loading one only records its name.
+        /// Scenes are built by the host, so loading one only records its name, at the end of the frame.
         /// </summary>
         public static void LoadLevel(string name)
         {
             Debug.Log("LoadLevel " + name);
-            loadedLevelName = name;
+            levelToLoad = name;
+        }
+
+        internal static void LoadPendingLevel()
+        {
+            loadedLevelName = levelToLoad ?? loadedLevelName;
+            levelToLoad = null;
         }
     }
 
