@@ -28,8 +28,8 @@ public class ChangeImage : MonoBehaviour
     public UnityEvent ClickEvent;
 
     /// <summary>
-    /// Static registry of groups, keyed by TypeName and shared by all instances. This code only
-    /// ever adds entries to it.
+    /// Static registry of groups, keyed by TypeName and shared by all instances. A member leaves its
+    /// group when it is destroyed.
     /// </summary>
     private static Dictionary<string, List<ChangeImage>> allChangeImage = new Dictionary<string, List<ChangeImage>>();
    
@@ -76,7 +76,7 @@ public class ChangeImage : MonoBehaviour
         _image = GetComponent<Image>();
         
         if(!_image)
-            gameObject.AddComponent<Image>();
+            _image = gameObject.AddComponent<Image>();
 
         button = GetComponent<Button>();
         if (!button)
@@ -89,6 +89,14 @@ public class ChangeImage : MonoBehaviour
  
     private void Start()
     {
+    }
+
+    private void OnDestroy()
+    {
+        if (allChangeImage.ContainsKey(TypeName))
+        {
+            allChangeImage[TypeName].Remove(this);
+        }
     }
 
     public void AddToGroupChangeImage()

@@ -46,7 +46,7 @@ public class FinishSchool : MonoBehaviour
 	private bool isInit;
 
 	/// <summary>
-	/// Spawns students only on the first call. Later calls reuse whatever nowStudents holds.
+	/// Spawns students unless they are loaded. AnimationEnd destroys them and clears isInit.
 	/// </summary>
 	public void InitLoadStudent()
 	{
@@ -72,16 +72,6 @@ public class FinishSchool : MonoBehaviour
 
 	public void PlayAnimation(InitLevelDataNode data, System.Action posNode = null, bool isstart = true)
 	{
-		CarParkGameRule.single.ToggleSkipAnimationButton(true, () =>
-		{
-			AnimationEnd();
-		});
-
-		if (maincamera != null)
-		{
-			maincamera.enabled = false;
-		}
-
 		if (isstart)
 		{
 			schoolPoints = startschoolPoints;
@@ -92,9 +82,19 @@ public class FinishSchool : MonoBehaviour
 		}
 		
 		// Picks the point nearest the node on the ground plane, ignoring height. With a null node
-		// or no points, nothing plays and isPlay is not set.
+		// or no points, nothing plays: the main camera stays on and the skip button hidden.
 		if (data != null && schoolPoints.Count > 0)
 		{
+			CarParkGameRule.single.ToggleSkipAnimationButton(true, () =>
+			{
+				AnimationEnd();
+			});
+
+			if (maincamera != null)
+			{
+				maincamera.enabled = false;
+			}
+
 			int mindex = -1;
 			float mindist = float.MaxValue;
 			Vector3 distv = Vector3.zero;
@@ -130,6 +130,7 @@ public class FinishSchool : MonoBehaviour
 		InitLoadStudent();
 		CarParkGameRule.single.uiCtrl.HideGameUI();
 		schoolPoints[nowPlayIndex].targetCamera.enabled = true;
+		schoolPoints[nowPlayIndex].cameraTween.enabled = true;
 		List<Transform> pointList = new List<Transform>();
 		pointList.AddRange(schoolPoints[nowPlayIndex].studentPosition);
 		for (int i = 0; i < nowStudents.Count; i++)
@@ -179,6 +180,7 @@ public class FinishSchool : MonoBehaviour
 	{
 		CarParkGameRule.single.ToggleSkipAnimationButton(false, null);
 		Debug.Log("结束镜头");
+		isPlay = false;
 
 		if (maincamera != null)
 		{
@@ -194,6 +196,7 @@ public class FinishSchool : MonoBehaviour
 			Destroy(nowStudents[0].gameObject);
 			nowStudents.Remove(nowStudents[0]);
 		}
+		isInit = false;
 		CarParkGameRule.single.uiCtrl.ShowGameUI();
 
 		if (ModeInfo.GetSington().IsInSchoolBusMode())

@@ -56,15 +56,15 @@ public class GameWindowInterface : MonoBehaviour
     }
 
     /// <summary>
-    /// Called from Awake by windows placed in a scene. A destroyed entry is replaced, but a live
-    /// entry under the same key makes Add throw.
+    /// Called from Awake by windows placed in a scene. A destroyed entry is replaced and dropped from
+    /// allWindow, but a live entry under the same key makes Add throw.
     /// </summary>
     public static void RegiseWindow(GameWindow info, GameWindowInterface wind)
     {
         if (Instance.ContainsKey(info.ToString()) && Instance[info.ToString()] == null)
         {
+            allWindow.Remove(Instance[info.ToString()]);
             Instance.Remove(info.ToString());
-            allWindow.Remove(wind);
         }
 
         Instance.Add(info.ToString(), wind);
@@ -149,8 +149,9 @@ public class GameWindowInterface : MonoBehaviour
 
     /// <summary>
     /// Only one window is tracked as current, and opening a different one closes it first. The
-    /// previous type is kept in lastWindow so closing can restore it. If the window is already
-    /// open, bol true closes it like a toggle. The callbacks are replaced on every call.
+    /// previous type is kept in lastWindow so closing can restore it; reopening the current window
+    /// keeps it. If the window is already open, bol true closes it like a toggle. The callbacks are
+    /// replaced on every call.
     /// </summary>
     public static GameWindowInterface OpenWindow(GameWindow wind, bool bol = false, System.Action closeEvent = null, System.Action openEvent = null)
     {
@@ -166,7 +167,10 @@ public class GameWindowInterface : MonoBehaviour
         }
 
         GameWindowInterface window = GetSingle(WindowInfo[wind]);
-        window.lastWindow = LastWindow;
+        if (LastWindow != wind)
+        {
+            window.lastWindow = LastWindow;
+        }
 
         window.OpenEvent = openEvent;
 

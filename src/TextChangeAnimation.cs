@@ -85,13 +85,12 @@ public partial class TextChangeAnimation : MonoBehaviour {
     }
 
     /// <summary>
-    /// Runs EndEvent once, then clears it so a later run does not reuse it. Also stops the named
-    /// sound.
+    /// Clears EndEvent so a later run does not reuse it and stops the named sound, then runs the
+    /// cleared EndEvent once, so it may start another count.
     /// </summary>
     void ResetData()
     {
-        if (EndEvent != null)
-            EndEvent();
+        Action end = EndEvent;
 
         EndEvent = null;
 
@@ -113,6 +112,9 @@ public partial class TextChangeAnimation : MonoBehaviour {
         {
             DarkTonic.MasterAudio.MasterAudio.StopAllOfSound(soundName);
         }
+
+        if (end != null)
+            end();
     }
 
     /// <summary>

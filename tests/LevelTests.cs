@@ -100,6 +100,10 @@ public class LevelTests : SceneTest
         Assert.Equal(data.lightColorCurve.GetColor(d.nowTime), d.sun.color);
         Assert.Equal(data.skyColorCurve.GetColor(d.nowTime), RenderSettings.ambientSkyColor);
         Assert.Equal(data.skyBoxColorCurve.GetColor(d.nowTime), RenderSettings.skybox.GetColor("_Tint"));
+        d.AddNewData();
+        d.index = 1;
+        d.SettingNowValue();
+        Assert.Equal(d.sunColor, d.datas[1].lightColorCurve.GetColor(d.nowTime));
     }
 
     [Fact]
@@ -211,6 +215,13 @@ public class LevelTests : SceneTest
         Assert.True(rule.uiCtrl.gameUIControl[0].activeSelf && !rule.skipAnimationButton.gameObject.activeSelf);
         Frames(75);
         Assert.True(node.isComplete);
+        school.PlayAnimation(null);
+        Assert.True(school.maincamera.enabled && !rule.skipAnimationButton.gameObject.activeSelf);
+        school.PlayAnimation(node);
+        Assert.True(school.nowStudents.Count == 3 && !school.maincamera.enabled);
+        school.PlayEvent();
+        Frames(110);
+        Assert.True(school.maincamera.enabled && school.nowStudents.Count == 0);
     }
 
     [Fact]

@@ -83,6 +83,10 @@ public class UiTests : SceneTest
         Assert.Equal(One, b.GetComponentInChildren<UITween>().transform.localScale);
         Assert.Equal(Zero, a.GetComponentInChildren<UITween>().transform.localScale);
         Assert.Same(a.NoActivateImage, a._image.sprite);
+        Object.Destroy(a.gameObject);
+        Frames(1);
+        ChangeImage.ChangeImageState("Tabs6", "A");
+        Assert.False(a.isActivate);
     }
 
     [Fact]
@@ -202,6 +206,7 @@ public class UiTests : SceneTest
         Assert.True(shop.isActivate);
         W.OpenWindow(GameWindow.Shop, true);
         Assert.False(shop.isActivate);
+        Assert.Equal(GameWindow.None, W.nowWindow);
     }
 
     [Fact]
