@@ -93,7 +93,7 @@ public class GameWindowInterface : MonoBehaviour
         {
             Instance.Remove(info.Name);
         }
-        GameObject obj = GameObject.Instantiate(Resources.Load<GameObject>(("Window/" + info.LoadPath))) as GameObject;
+        GameObject obj = GameObject.Instantiate(Resources.Load<GameObject>("Window/" + info.LoadPath));
 
         if (info.isDontDestory)
             DontDestroyOnLoad(obj);
@@ -138,7 +138,7 @@ public class GameWindowInterface : MonoBehaviour
         Debug.Log("关闭最后窗口" + LastWindow);
         if (LastWindow != GameWindow.None)
         {
-            GameWindowInterface window = CloseWindow(LastWindow);
+            CloseWindow(LastWindow);
             return true;
         }
         else
